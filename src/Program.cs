@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Diagnostics;
+using System.Threading.Tasks;
  
  
 namespace ConsoleApplication1
@@ -21,7 +22,8 @@ namespace ConsoleApplication1
             String sLogpath = "echo " + sScriptPath + " started %date% %time% >>c:\\rs-pkgs\\ice\\" + Path.GetFileName(sScriptPath) + ".txt";
             // The log line goes first so the start time is written before setup begins; false
             // overwrites any earlier script.
-            WriteToFile(sScriptPath, sLogpath + System.Environment.NewLine + sArgscmd, false);
+            if (!WriteToFile(sScriptPath, sLogpath + System.Environment.NewLine + sArgscmd, false))
+                return;
             runCmdNoFileCheck(sScriptPath, "");
        }
  
@@ -32,7 +34,7 @@ namespace ConsoleApplication1
         /// <param name="sArguments">a argument parameter.</param> 
         public static string runCmdNoFileCheck(String sCmd1, String sArguments)
         {
-            Process proc = new Process();
+            using Process proc = new Process();
             // Must be false for RedirectStandardOutput to be allowed.
             proc.StartInfo.UseShellExecute = false;
             proc.StartInfo.CreateNoWindow = true;
@@ -40,9 +42,12 @@ namespace ConsoleApplication1
             proc.StartInfo.FileName = sCmd1;
             proc.StartInfo.Arguments = sArguments;
             proc.Start();
-            // The timeout result is not checked; output is read afterwards either way.
-            proc.WaitForExit(180000); //wait 3 minutes
-            return "\n" + sCmd1 + sArguments + "\n " + proc.StandardOutput.ReadToEnd();
+            // Output is read while waiting, so a full pipe can't stall the command; past three
+            // minutes the call returns without it and leaves the command running.
+            using StreamReader stdout = proc.StandardOutput;
+            Task<string> output = stdout.ReadToEndAsync();
+            bool bDone = Task.WaitAll(new Task[] { output, proc.WaitForExitAsync() }, 180000); //wait 3 minutes
+            return "\n" + sCmd1 + sArguments + "\n " + (bDone ? output.Result : "");
         }
  
         /// <summary>
