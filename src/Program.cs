@@ -19,10 +19,10 @@ namespace ConsoleApplication1
             // BaseDirectory ends with a separator, so plain concatenation gives a valid path.
             String sScriptPath = AppDomain.CurrentDomain.BaseDirectory + "MBU-install.bat";
             //write to file to initiate
-            String sLogpath = "echo " + sScriptPath + " started %date% %time% >>c:\\rs-pkgs\\ice\\" + Path.GetFileName(sScriptPath) + ".txt";
+            String sLogCmd = "echo " + sScriptPath + " started %date% %time% >>c:\\rs-pkgs\\ice\\" + Path.GetFileName(sScriptPath) + ".txt";
             // The log line goes first so the start time is written before setup begins; false
             // overwrites any earlier script.
-            if (!WriteToFile(sScriptPath, sLogpath + System.Environment.NewLine + sArgscmd, false))
+            if (!WriteToFile(sScriptPath, sLogCmd + System.Environment.NewLine + sArgscmd, false))
                 return;
             runCmdNoFileCheck(sScriptPath, "");
        }
